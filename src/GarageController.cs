@@ -147,7 +147,7 @@ public class GarageController : MonoBehaviour
 
 	void StartRace()
 	{
-		SceneLoader.Instance.LoadScene("BrireRoPreview");
+		LevelLoader.instance.LoadLevel("BrireRoPreview");
 	}
 	#endregion
 }

@@ -336,7 +336,7 @@ public class MainMenuController : Singletone<MainMenuController>
 		{
 			// The track name is reported even for locked tracks, before the lock check.
 			AnalyticManager.SendEvent("Main menu button click", trackButton.track.ToString().ToUpper());
-			if (trackButton.tpl.state != TrackTemplate.State.LOCKED)
+			if (trackButton.tpl.state != TrackState.Locked)
 			{
 				ESoundManager.playSound("Sound/UI/Button_push");
 				LevelLoader.instance.LoadLevel(trackButton.tpl.Scene);

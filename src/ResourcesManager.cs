@@ -11,11 +11,11 @@ public static class ResourcesManager
 		return Object.Instantiate(Resources.Load("Bikes/" + name)) as GameObject;
 	}
 
-	public static Player LoadPlayersPrefab(string name)
+	public static BikeControl LoadPlayersPrefab(string name)
 	{
 		GameObject go = Object.Instantiate(Resources.Load("Bikes/" + name)) as GameObject;
-		// Null if the prefab has no Player component.
-		return go.GetComponent<Player>();
+		// Null if the prefab has no BikeControl component.
+		return go.GetComponent<BikeControl>();
 	}
 
 	public static GameObject LoadObjectPrefab(string name)

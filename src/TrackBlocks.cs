@@ -6,6 +6,9 @@ using UnityEngine;
 public enum TrackBlocks
 {
 	Cube_1 = 0,
+	forest,
+	yellowforest,
+	hell,
 	Cube_2,
 	Stairs_1,
 	Stairs_2,

@@ -6,6 +6,11 @@ public enum TrackState
 	Launched = 1,
 	PassedOut = 2,	
 	Started = 3,
+	Locked,
+	Open,
+	Bronze,
+	Silver,
+	Gold,
 }
 
 public class TrackTemplate

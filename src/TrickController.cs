@@ -20,9 +20,9 @@ public class TrickController : SAC_Singleton<TrickController>
 
 	private TrickLabel Timer;
 
-	private Wheel ForwardWheel;
+	private Wheel2D ForwardWheel;
 
-	private Wheel BackWheel;
+	private Wheel2D BackWheel;
 
 	private bool IsCountingWhelly;
 

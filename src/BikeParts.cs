@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BikeParts : MonoBehaviour
+{
+	public Wheel2D forwardWheel;
+	public Wheel2D backWheel;
+	public Wheel2D[] wheels;
+}
