@@ -37,7 +37,6 @@ public static class Host
 		string[] a = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (a.Length == 0)
 			return;
-		Func<int, float> num = i => float.Parse(a[i], CultureInfo.InvariantCulture);
 		GameObject go = a.Length > 1 ? GameObject.Find(a[1]) : null;
 		if (go == null && a.Length > 1 && a[0] != "frames" && a[0] != "key")
 		{
@@ -49,6 +48,19 @@ public static class Host
 			Console.WriteLine("host: " + a[1] + " is not on screen");
 			return;
 		}
+		try
+		{
+			Deliver(a, go);
+		}
+		catch (Exception e)
+		{
+			Debug.LogError(e);
+		}
+	}
+
+	private static void Deliver(string[] a, GameObject go)
+	{
+		Func<int, float> num = i => float.Parse(a[i], CultureInfo.InvariantCulture);
 		Pointer pointer = go == null ? null : go.GetComponentInParent<Pointer>();
 		switch (a[0])
 		{
@@ -122,7 +134,7 @@ public static class Host
 	/// Active, and not put off screen by an animation that has not played in or played out; a UI part
 	/// is on screen within half the screen's width of the centre.
 	/// </summary>
-	private static bool Visible(GameObject go)
+	public static bool Visible(GameObject go)
 	{
 		for (Transform t = go.transform; t != null; t = t.parent)
 		{

@@ -146,12 +146,12 @@ public static class Scenes
 		ScrollViewPartController tracks = Strip("TrackStrip", chooseLevel);
 		for (int b = 0; b < 4; b++)
 		{
-			GameObject block = UI("Block_" + (TrackBlocks.Cube_1 + b), tracks.gameObject, 1000 * b, 0, typeof(ScrollViewPart));
+			GameObject block = UI("Block_" + (TrackBlocks.Cube_1 + b), tracks.gameObject, 750 * b, 0, typeof(ScrollViewPart));
 			block.AddComponent<TrackBlockUI>().BlockName = TrackBlocks.Cube_1 + b;
 			for (int t = 0; t < 5; t++)
 			{
 				Track track = (Track)(5 * b + t);
-				TrackUI button = UI(track.ToString(), block, 150 * t - 300, 0, typeof(Button), typeof(Animator)).AddComponent<TrackUI>();
+				TrackUI button = UI(track.ToString(), block, 120 * t - 240, 0, typeof(Button), typeof(Animator)).AddComponent<TrackUI>();
 				button.scrollView = tracks;
 				button.track = track;
 				button.TextFiled = UI(track + "Name", button.gameObject, 0, 40, typeof(Text)).GetComponent<Text>();

@@ -22,5 +22,6 @@ public class TimeController : MonoBehaviour
 	public void UnfreezeGame()
 	{			
 		Time.timeScale = 1f;
+		isFreeze = false;
 	}
 }
