@@ -178,6 +178,7 @@ namespace UnityEngine
 				DestroyNow(go);
 			Application.loadedLevelName = name;
 			Build(() => { scenes[name](); return null; });
+			RunStarts();
 		}
 
 		private static GameObject Root(GameObject go)
