@@ -40,7 +40,7 @@ public static class Host
 		GameObject go = a.Length > 1 ? GameObject.Find(a[1]) : null;
 		if (go == null && a.Length > 1 && a[0] != "frames" && a[0] != "key")
 		{
-			Console.WriteLine("host: no object " + a[1]);
+			Console.WriteLine("host: no object " + a[1] + " on screen");
 			return;
 		}
 		if ((a[0] == "click" || a[0] == "down" || a[0] == "drag" || a[0] == "up") && !Visible(go))
