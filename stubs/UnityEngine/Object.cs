@@ -82,7 +82,7 @@ namespace UnityEngine
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
-			transform = new[] { typeof(RectTransform) }.Intersect(types).Any() ? new RectTransform() : new Transform();
+			transform = types.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
 			transform.gameObject = this;
 			components.Add(transform);
 			EngineHost.objects.Add(this);
