@@ -161,8 +161,11 @@ namespace UnityEngine
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = transform; t != null; t = t.parent)
-				if (t.gameObject.GetComponent<T>() != null)
-					return t.gameObject.GetComponent<T>();
+			{
+				T found = t.gameObject.GetComponent<T>();
+				if (found != null)
+					return found;
+			}
 			return default(T);
 		}
 
