@@ -276,6 +276,8 @@ public static class Scenes
 		ui.UI.Add(Hold("RightButton", root, -100, -200, ui.TitRight, ui.TitRightReleace));
 		ui.UI.Add(Hold("JumpButton", root, 200, -200, ui.DownJump, ui.DownJumpReleace));
 		Button("RestartButton", root, 250, 200, "restart", ui.RestartLevel);
+		foreach (Button tap in root.GetComponentsInChildren<Button>(true).Where(b => b.GetComponent<Pointer>() == null))
+			tap.onClick.AddListener(ui.PlayClickSound);
 		ui.timer = UI("Timer", root, 0, 200, typeof(Text), typeof(Timer)).GetComponent<Timer>();
 		ui.InfoLabel = Animated(UI("InfoLabel", root, 0, 100, typeof(Text), typeof(InfoLabel))).GetComponent<InfoLabel>();
 		TrickLabel trick = Animated(UI("TrickLabel", root, 0, 150, typeof(Text))).AddComponent<TrickLabel>();

@@ -66,6 +66,7 @@ public class MenuTests : GameTest
 		SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track3).state = TrackState.Locked;
 		Start("MainMenu", "click ButtonPLay", "frames 30", "click ButtonTrack");
 		Assert.Equal("Cube 1", Text("Track1Name"));
+		Assert.Equal(new[] { "star empty", "star empty", "star empty" }, new[] { "Track1Star1", "Track1Star2", "Track1Star3" }.Select(Sprite));
 		Assert.Equal(new[] { "star_golden", "star_golden", "star_empty" }, new[] { "Track2Star1", "Track2Star2", "Track2Star3" }.Select(Sprite));
 		Assert.Equal(new[] { "star_invisible", "star_invisible", "lock_icon" }, new[] { "Track3Star1", "Track3Star2", "Track3Star3" }.Select(Sprite));
 		Do("click Track3");

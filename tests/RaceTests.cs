@@ -95,6 +95,7 @@ public class RaceTests : GameTest
 	{
 		Start("Level1", "click PauseButton");
 		Assert.True(OnScreen("Menu") && Time.timeScale == 0f);
+		Assert.Equal(1, Count("sound: Button_push"));
 		Do("click PlayButton");
 		Assert.True(!OnScreen("Menu") && Time.timeScale == 1f);
 		Do("key Escape");
