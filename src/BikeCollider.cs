@@ -8,5 +8,6 @@ public class BikeCollider : MonoBehaviour {
 		material.dynamicFriction = 0.01f;
 		material.bounceCombine = PhysicMaterialCombine.Maximum;
 		material.bounciness = 1f;
+		collider.material = material;
 	}
 }

@@ -10,16 +10,17 @@ public class BikeStatsBar : MonoBehaviour
 	
 	public void SetStat(int stat)
 	{
-		// Activates at most Cells.Count cells, so a stat of 7 with five cells lights all five.
+		// Activates at most Cells.Count cells, so a stat of 7 with five cells lights all five; the
+		// cells past the stat are turned off.
 		int count = stat;
 		if(stat > Cells.Count)
 		{
 			count = Cells.Count;
 		}
 		
-		for(int i =0;i< count;i++)
+		for(int i =0;i< Cells.Count;i++)
 		{
-			Cells[i].SetActive(true);
+			Cells[i].SetActive(i < count);
 		}
 	}
 }

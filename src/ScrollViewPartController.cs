@@ -246,9 +246,9 @@ public class ScrollViewPartController : MonoBehaviour
 
 	RectTransform GetNearest()
 	{
-		RectTransform info = new RectTransform();
+		RectTransform info = parts[0];
 		// Screen width is the starting bound, so a part farther than that from centre is never
-		// chosen.
+		// chosen; if none is that near, the first part is kept.
 		float distance = Screen.width;
 		foreach (var part in parts)
 		{
@@ -265,7 +265,8 @@ public class ScrollViewPartController : MonoBehaviour
 	}
 	RectTransform GetNearestExcept(RectTransform ex)
 	{
-		RectTransform info = new RectTransform();
+		// With no other part near, the excluded part stays chosen.
+		RectTransform info = ex;
 		float distance = Screen.width;
 		foreach (var part in parts)
 		{

@@ -272,5 +272,8 @@ public class TrickController : SAC_Singleton<TrickController>
 	{
 		TotalScore += CurrentTrickScore;
 		ResetCount();
+		// Back on the ground, the next jump's rotation is measured from the bike's facing now.
+		curAngleZ = 0f;
+		lastFwd = Bike.transform.forward;
 	}
 }

@@ -116,6 +116,8 @@ public class TrickLabel : MonoBehaviour {
 	
 	private void PlayAnimationForward()
 	{
+		// A hide still waiting from HideTimerInTime would play over this show.
+		CancelInvoke("PlayAnimationBackward");
 		// The clip must carry this GameObject's name, because the Animation component's name is
 		// the object's name.
 		gameObject.animation[gameObject.animation.name].normalizedTime 	= 0;

@@ -122,6 +122,12 @@ public class RaceTests : GameTest
 		Assert.Equal("multiplier x1 +$50", Text("TrickLabel"));
 		Do("touch BackWheel Ground", "touch ForwardWheel Ground");
 		Assert.Equal(70, TrickController.instance.GetTrickScore);
+		Do("leave BackWheel Ground", "leave ForwardWheel Ground", "turn MotoA_00 260", "touch BackWheel Ground", "touch ForwardWheel Ground");
+		Do("leave BackWheel Ground", "leave ForwardWheel Ground", "turn MotoA_00 170", "turn MotoA_00 80", "frames 60");
+		Assert.True(OnScreen("TrickLabel"));
+		Assert.Equal("Front flip", Text("TrickName"));
+		Do("touch BackWheel Ground", "touch ForwardWheel Ground");
+		Assert.Equal(120, TrickController.instance.GetTrickScore);
 		Do("touch Body Ground", "frames 100", "turn MotoA_00 -90", "turn MotoA_00 -180");
 		Assert.Equal("Front flip", Text("TrickName"));
 		Assert.Equal(20, TrickController.instance.GetTrickScore);
@@ -153,6 +159,7 @@ public class RaceTests : GameTest
 		Start("Level1");
 		Rigidbody bike = Race.Bike.rigidbody;
 		Assert.Equal("Bike Colliders Material", Find("BackWheel").GetComponent<Collider>().material.name);
+		Assert.Equal("Bike Collider", Find("FrameCollider").GetComponent<Collider>().material.name);
 		Assert.NotNull(Find("FrameCollider").GetComponent<BikeColliderPart>());
 		Assert.Equal("Rider Material", Find("Body").GetComponent<Collider>().material.name);
 		Assert.Same(bike, Find("Body").GetComponent<ConfigurableJoint>().connectedBody);

@@ -308,6 +308,11 @@ namespace UnityEngine
 			EngineHost.invokes.Add(Tuple.Create(this, methodName, EngineHost.time + time));
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			EngineHost.invokes.RemoveAll(i => i.Item1 == this && i.Item2 == methodName);
+		}
+
 		/// <summary>
 		/// Runs to the first yield at once, then one step each frame.
 		/// </summary>
