@@ -21,7 +21,7 @@ public class GamePlayCamera : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Bike");
+		GameObject gameObject = GameObject.FindGameObjectWithTag(Tags.BIKE);
 		if (gameObject != null)
 		{
 			// A first-person anchor on the bike takes over the camera; the following logic is

@@ -272,14 +272,14 @@ public class MainMenuController : Singletone<MainMenuController>
 
 	public void OnClickSettings()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "Settings");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "Settings");
 		ESoundManager.playSound("Sound/UI/Button_push");
 		ShowSettingsAll();
 	}
 
 	public void OnClickBack()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "Back");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "Back");
 		ESoundManager.playSound("Sound/UI/Button_push");
 		// Store (2) and settings (3) go back to whichever of welcome, bike or track screen opened
 		// them; any other LastState leaves the menu where it is. States 0 and 1 have no Back
@@ -335,7 +335,7 @@ public class MainMenuController : Singletone<MainMenuController>
 		if (trackButton.isClickable)
 		{
 			// The track name is reported even for locked tracks, before the lock check.
-			AnalyticManager.SendEvent("Main menu button click", trackButton.track.ToString().ToUpper());
+			AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, trackButton.track.ToString().ToUpper());
 			if (trackButton.tpl.state != TrackState.Locked)
 			{
 				ESoundManager.playSound("Sound/UI/Button_push");
@@ -350,9 +350,9 @@ public class MainMenuController : Singletone<MainMenuController>
 
 	public void OnClickTrack()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "Track");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "Track");
 		ESoundManager.playSound("Sound/UI/Button_push");
-		AnalyticManager.SendEvent("Current bike", Singletone<PlayerData>.instance.CurrentMotoName);
+		AnalyticManager.SendEvent(CURRENT_BIKE, Singletone<PlayerData>.instance.CurrentMotoName);
 		ShowChooseLevelsAll();
 	}
 
@@ -362,7 +362,7 @@ public class MainMenuController : Singletone<MainMenuController>
 		// which send their own events as well.
 		if (Input.GetButtonDown("Fire1"))
 		{
-			AnalyticManager.SendEvent("Main menu empty click", Camera.main.ScreenToWorldPoint(Input.mousePosition).ToString());
+			AnalyticManager.SendEvent(MAIN_MENU_CLICK, Camera.main.ScreenToWorldPoint(Input.mousePosition).ToString());
 		}
 	}
 
@@ -373,19 +373,19 @@ public class MainMenuController : Singletone<MainMenuController>
 
 	public void OnClickFacebook()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "Facebook");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "Facebook");
 		Application.OpenURL("https://www.facebook.com/pages/Example-Page/0000000000");
 	}
 
 	public void OnClickVK()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "VK");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "VK");
 		Application.OpenURL("https://vk.com/example_page");
 	}
 
 	public void OnClickINFO()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "Info");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "Info");
 		InfoBG.transform.parent.gameObject.SetActive(true);
 		ShowInfoScreen();
 	}
@@ -397,7 +397,7 @@ public class MainMenuController : Singletone<MainMenuController>
 
 	public void OnClickBuy()
 	{
-		AnalyticManager.SendEvent("Main menu button click", "Buy");
+		AnalyticManager.SendEvent(MAIN_MENU_CLICK_BUTTON, "Buy");
 		ESoundManager.playSound("Sound/UI/Button_push");
 		Singletone<BillingManager>.instance.Purchase("maddaddy");
 	}

@@ -15,7 +15,7 @@ public class MainMenuLevelChecker : MonoBehaviour
 	{
 		// Whether this fires once per update depends on UpdateController; the shown code adds 2500
 		// cash each time it returns true.
-		if (UpdateController.IsVersionUpdatedTo("v1.3"))
+		if (UpdateController.IsVersionUpdatedTo(UpdateController.v130))
 		{
 			Singletone<CashController>.instance.AddToPlayerCash(2500);
 			TrackTemplate tpl = SA_Singleton<TracksConfig>.instance.GetTrackTemplate(Track.Track6);

@@ -98,9 +98,9 @@ public class TrickController : SAC_Singleton<TrickController>
 				{
 					// Both wheelie branches take their points from the "nosewheelie" template;
 					// only the shown name differs.
-					CurrentTrickScore = Mathf.CeilToInt(WhellyDistance) * SA_Singleton<TricksConfig>.instance.GetTrickTemplate("nosewheelie").Points;
+					CurrentTrickScore = Mathf.CeilToInt(WhellyDistance) * SA_Singleton<TricksConfig>.instance.GetTrickTemplate(NoseWheelie).Points;
 					Timer.SetDistanceFormated(AddDistanceCounter(), CurrentTrickScore);
-					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate("wheelie").Name);
+					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate(BackWheelie).Name);
 					Timer.ShowTimer();
 					// A hop during a wheelie: the distance covered in the air is removed by moving
 					// the start point forward.
@@ -117,9 +117,9 @@ public class TrickController : SAC_Singleton<TrickController>
 				WhellyDistance = AddDistanceCounter();
 				if (TimeCount > 1f && WhellyDistance > 3f)
 				{
-					CurrentTrickScore = Mathf.CeilToInt(WhellyDistance) * SA_Singleton<TricksConfig>.instance.GetTrickTemplate("nosewheelie").Points;
+					CurrentTrickScore = Mathf.CeilToInt(WhellyDistance) * SA_Singleton<TricksConfig>.instance.GetTrickTemplate(NoseWheelie).Points;
 					Timer.SetDistanceFormated(AddDistanceCounter(), CurrentTrickScore);
-					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate("nosewheelie").Name);
+					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate(NoseWheelie).Name);
 					Timer.ShowTimer();
 					if (isInAir)
 					{
@@ -161,8 +161,8 @@ public class TrickController : SAC_Singleton<TrickController>
 					FrontFlipCount++;
 					// Flip points grow with the count: the third front flip in one jump scores 3
 					// times the template points.
-					CurrentTrickScore = FrontFlipCount * SA_Singleton<TricksConfig>.instance.GetTrickTemplate("frontflip").Points;
-					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate("frontflip").Name);
+					CurrentTrickScore = FrontFlipCount * SA_Singleton<TricksConfig>.instance.GetTrickTemplate(FrontFlip).Points;
+					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate(FrontFlip).Name);
 					Timer.SetFlipkCount(FrontFlipCount, CurrentTrickScore);
 					if (FrontFlipCount == 1)
 					{
@@ -177,8 +177,8 @@ public class TrickController : SAC_Singleton<TrickController>
 				{
 					WasFlip = true;
 					BackFlipCount++;
-					CurrentTrickScore = BackFlipCount * SA_Singleton<TricksConfig>.instance.GetTrickTemplate("backflip").Points;
-					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate("backflip").Name);
+					CurrentTrickScore = BackFlipCount * SA_Singleton<TricksConfig>.instance.GetTrickTemplate(BackFlip).Points;
+					Timer.SetNameByName(SA_Singleton<TricksConfig>.instance.GetTrickTemplate(BackFlip).Name);
 					Timer.SetFlipkCount(BackFlipCount, CurrentTrickScore);
 					if (BackFlipCount == 1)
 					{
