@@ -9,7 +9,7 @@ public class BodyConnector : MonoBehaviour {
 		{
 		    // Snaps to posRef before the joint is created, so the joint holds that pose.
 		    transform.position = posRef.transform.position;      
-		    FixedJoint uniBody = gameObject.AddComponent<FixedJoint>() as FixedJoint;
+		    FixedJoint uniBody = gameObject.AddComponent<FixedJoint>();
 			uniBody.connectedBody = connectedBody;
 
 		}

@@ -15,6 +15,6 @@ public class BodyFollow : MonoBehaviour
 		temp = target.transform.position;
 		temp.y += offset;
 		temp.x += 0.03f;
-		base.transform.position = temp;
+		transform.position = temp;
 	}
 }

@@ -10,7 +10,7 @@ public class CharacterConnector : MonoBehaviour {
 		    // Needs an existing ConfigurableJoint on this object. The joint gets connected after
 		    // the snap to posRef.
 		    transform.position = posRef.transform.position;
-			var baseJoint = GetComponent<ConfigurableJoint>() as ConfigurableJoint;
+			var baseJoint = GetComponent<ConfigurableJoint>();
 			baseJoint.connectedBody = connectedBody;
 		}
 }

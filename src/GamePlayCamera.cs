@@ -29,13 +29,13 @@ public class GamePlayCamera : MonoBehaviour
 			FPSCampPointer componentInChildren = gameObject.GetComponentInChildren<FPSCampPointer>();
 			if (componentInChildren != null)
 			{
-				base.transform.position = componentInChildren.transform.position;
-				base.transform.rotation = componentInChildren.transform.rotation;
+				transform.position = componentInChildren.transform.position;
+				transform.rotation = componentInChildren.transform.rotation;
 				return;
 			}
 			Vector3 position = gameObject.transform.position;
 			position += positionOffset;
-			float num = position.x - base.transform.position.x;
+			float num = position.x - transform.position.x;
 			// After the first frame, a jump of more than 3 units along x moves camera and target
 			// by one unit per frame and stops the target following the bike, easing out sudden
 			// leaps.
@@ -44,12 +44,12 @@ public class GamePlayCamera : MonoBehaviour
 				if (num < 0f)
 				{
 					target.transform.position += Vector3.left;
-					base.transform.position += Vector3.left;
+					transform.position += Vector3.left;
 				}
 				else
 				{
 					target.transform.position += Vector3.right;
-					base.transform.position += Vector3.right;
+					transform.position += Vector3.right;
 				}
 				bfo.followBike = false;
 			}
@@ -58,10 +58,10 @@ public class GamePlayCamera : MonoBehaviour
 				// The first frame always snaps to the offset position so the camera doesn't glide
 				// in from its scene position.
 				isStart = false;
-				base.transform.position = position;
+				transform.position = position;
 				bfo.followBike = true;
 			}
 		}
-		base.transform.LookAt(target.position);
+		transform.LookAt(target.position);
 	}
 }

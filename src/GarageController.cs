@@ -107,8 +107,7 @@ public class GarageController : MonoBehaviour
 
 	GameObject LoadCarPrefab(string prefabName)
 	{
-		GameObject prefab = Instantiate(Resources.Load<GameObject>("Vehicles/" + prefabName)) as GameObject;
-		return prefab;
+		return Instantiate(Resources.Load<GameObject>("Vehicles/" + prefabName)) as GameObject;
 	}
 
 	void ChangeMoto()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,7 +13,7 @@ public class LabelLocalizator : MonoBehaviour
 		UpdateLocalization();
 		// Subscribes so the text changes when the language changes; OnDestroy removes the handler
 		// so the long-lived controller doesn't keep calling into a destroyed label.
-		LocalizationController.instance.LocalizationUpdated = (Action)Delegate.Combine(LocalizationController.instance.LocalizationUpdated, new Action(LocalizationUpdated));
+		LocalizationController.instance.LocalizationUpdated += LocalizationUpdated;
 	}
 
 	private void LocalizationUpdated()
@@ -33,7 +32,7 @@ public class LabelLocalizator : MonoBehaviour
 		// while it exists.
 		if (LocalizationController.HasInstance)
 		{
-			LocalizationController.instance.LocalizationUpdated = (Action)Delegate.Remove(LocalizationController.instance.LocalizationUpdated, new Action(LocalizationUpdated));
+			LocalizationController.instance.LocalizationUpdated -= LocalizationUpdated;
 		}
 	}
 }

@@ -25,7 +25,7 @@ public class LocalizationController : SA_Singleton<LocalizationController>
 	/// </summary>
 	private void Awake()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 		InitLocalization();
 	}
 

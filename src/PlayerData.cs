@@ -246,10 +246,8 @@ public class PlayerData : Singletone<PlayerData>
 		{
 			if(_dataLoader.HasKey("SavedLangCode"))
 			{
-				string s = _dataLoader.GetString("SavedLangCode");
-       		 	// Enum.Parse throws if the saved text is no longer a LangCode member.
-       		 	LangCode t = (LangCode)Enum.Parse(typeof(LangCode), s);
-       		 	return t;
+				// Enum.Parse throws if the saved text is no longer a LangCode member.
+				return (LangCode)Enum.Parse(typeof(LangCode), _dataLoader.GetString("SavedLangCode"));
 			}
 			return LangCode.Undefined;
 		}	

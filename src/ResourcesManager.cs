@@ -20,8 +20,7 @@ public static class ResourcesManager
 
 	public static GameObject LoadObjectPrefab(string name)
 	{
-		GameObject go = Object.Instantiate(Resources.Load("Prefabs/" + name)) as GameObject;
-		return go;
+		return Object.Instantiate(Resources.Load("Prefabs/" + name)) as GameObject;
 	}
 
 	public static Sprite LoadUISprite(string name)
@@ -31,7 +30,6 @@ public static class ResourcesManager
 	
 	public static GameObject LoadParticle(string name)
 	{
-		GameObject go = Object.Instantiate(Resources.Load("Particles/" + name)) as GameObject;
-		return go;
+		return Object.Instantiate(Resources.Load("Particles/" + name)) as GameObject;
 	}
 }

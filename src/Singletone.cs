@@ -15,10 +15,10 @@ public class Singletone<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		get
 		{
-			if ((Object)_instance == null)
+			if (_instance == null)
 			{
 				_instance = FindObjectOfType<T>();
-				if ((Object)_instance == null)
+				if (_instance == null)
 				{
 					_instance = new GameObject(typeof(T).Name).AddComponent<T>();
 				}
@@ -31,7 +31,7 @@ public class Singletone<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		get
 		{
-			return (Object)_instance != null;
+			return _instance != null;
 		}
 	}
 }

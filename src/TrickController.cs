@@ -84,7 +84,7 @@ public class TrickController : SAC_Singleton<TrickController>
 		}
 		else
 		{
-			if (!(Bike != null))
+			if (Bike == null)
 			{
 				return;
 			}
@@ -142,7 +142,7 @@ public class TrickController : SAC_Singleton<TrickController>
 				{
 					if (Vector3.Cross(forward, lastFwd).z < 0f)
 					{
-						num = 0f - num;
+						num = -num;
 					}
 					curAngleZ += num;
 					lastFwd = forward;

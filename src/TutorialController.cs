@@ -20,7 +20,7 @@ public class TutorialController : MonoBehaviour
 	{
 		if (Singletone<PlayerData>.instance.TutorialEnded)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 			return;
 		}
 		Singletone<GameUIController>.instance.HideGoBreak();
@@ -77,7 +77,7 @@ public class TutorialController : MonoBehaviour
 		Singletone<GameUIController>.instance.ShowLeftRight();
 		// Marks the tutorial finished so the next scene's Start destroys it at once.
 		Singletone<PlayerData>.instance.TutorialEnded = true;
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 
 	private void ShowFirst()
