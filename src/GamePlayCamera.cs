@@ -6,13 +6,13 @@ public class GamePlayCamera : MonoBehaviour
 
 	public Vector3 positionOffset;
 
-	private BikeFollowObject bfo;
+	private BikeFollowObject followObject;
 
 	private bool isStart = true;
 
 	private void Start()
 	{
-		bfo = target.GetComponent<BikeFollowObject>();
+		followObject = target.GetComponent<BikeFollowObject>();
 	}
 
 	public void LateUpdate()
@@ -21,27 +21,27 @@ public class GamePlayCamera : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = GameObject.FindGameObjectWithTag(Tags.BIKE);
-		if (gameObject != null)
+		GameObject bike = GameObject.FindGameObjectWithTag(Tags.BIKE);
+		if (bike != null)
 		{
 			// A first-person anchor on the bike takes over the camera; the following logic is
 			// skipped.
-			FPSCampPointer componentInChildren = gameObject.GetComponentInChildren<FPSCampPointer>();
-			if (componentInChildren != null)
+			FPSCampPointer fpsPointer = bike.GetComponentInChildren<FPSCampPointer>();
+			if (fpsPointer != null)
 			{
-				transform.position = componentInChildren.transform.position;
-				transform.rotation = componentInChildren.transform.rotation;
+				transform.position = fpsPointer.transform.position;
+				transform.rotation = fpsPointer.transform.rotation;
 				return;
 			}
-			Vector3 position = gameObject.transform.position;
+			Vector3 position = bike.transform.position;
 			position += positionOffset;
-			float num = position.x - transform.position.x;
+			float deltaX = position.x - transform.position.x;
 			// After the first frame, a jump of more than 3 units along x moves camera and target
 			// by one unit per frame and stops the target following the bike, easing out sudden
 			// leaps.
-			if (!isStart && Mathf.Abs(num) > 3f)
+			if (!isStart && Mathf.Abs(deltaX) > 3f)
 			{
-				if (num < 0f)
+				if (deltaX < 0f)
 				{
 					target.transform.position += Vector3.left;
 					transform.position += Vector3.left;
@@ -51,7 +51,7 @@ public class GamePlayCamera : MonoBehaviour
 					target.transform.position += Vector3.right;
 					transform.position += Vector3.right;
 				}
-				bfo.followBike = false;
+				followObject.followBike = false;
 			}
 			else
 			{
@@ -59,7 +59,7 @@ public class GamePlayCamera : MonoBehaviour
 				// in from its scene position.
 				isStart = false;
 				transform.position = position;
-				bfo.followBike = true;
+				followObject.followBike = true;
 			}
 		}
 		transform.LookAt(target.position);

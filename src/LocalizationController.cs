@@ -60,12 +60,12 @@ public class LocalizationController : SA_Singleton<LocalizationController>
 		_currentLang = lang;
 		// The chosen language is saved at once, so later launches skip the system-language check.
 		Singletone<PlayerData>.instance.SavedLangCode = _currentLang;
-		GDCellRange range = new GDCellRange("B1");
-		List<string> list = GoogleDocAPI.GetList<string>("Localization", range);
-		GDCellRange range2 = new GDCellRange("A2", GDRanageDirection.Collumn);
+		GDCellRange langRange = new GDCellRange("B1");
+		List<string> langCodes = GoogleDocAPI.GetList<string>("Localization", langRange);
+		GDCellRange keyRange = new GDCellRange("A2", GDRanageDirection.Collumn);
 		// Row 1 from B holds the language codes; IndexOf is 0-based, so 1 is added to skip the key
 		// column A. Keys are read from A2 down.
-		GDCellDictionaryRange dictRange = new GDCellDictionaryRange(range2, list.IndexOf(lang.ToString()) + 1);
+		GDCellDictionaryRange dictRange = new GDCellDictionaryRange(keyRange, langCodes.IndexOf(lang.ToString()) + 1);
 		localization = GoogleDocAPI.GetDictionary<string, string>("Localization", dictRange);
 		LocalizationUpdated();
 	}

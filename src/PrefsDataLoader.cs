@@ -22,9 +22,9 @@ public class PrefsDataLoader : IPlayerDataLoader
 		return PlayerPrefs.GetFloat(key, 0.0f);
 	}
 	
-	public bool HasKey(string value)
+	public bool HasKey(string key)
 	{
-		if (PlayerPrefs.HasKey(value))
+		if (PlayerPrefs.HasKey(key))
 			return true;
 		
 		return false;

@@ -60,11 +60,11 @@ public class ScrollViewPartController : MonoBehaviour
 	public void CheckBike()
 	{
 		// GameObject.Find matches by name, so part names must be unique across the scene.
-		BikeUI component = GameObject.Find(current.name).GetComponent<BikeUI>();
-		if (component != null)
+		BikeUI bike = GameObject.Find(current.name).GetComponent<BikeUI>();
+		if (bike != null)
 		{
-			component.UpdateState();
-			if (component.IsLocked || component.isDisabled)
+			bike.UpdateState();
+			if (bike.IsLocked || bike.isDisabled)
 			{
 				Singletone<MainMenuController>.instance.HideTrackButton();
 			}
@@ -72,17 +72,17 @@ public class ScrollViewPartController : MonoBehaviour
 			{
 				Singletone<MainMenuController>.instance.ShowTrackButton();
 			}
-			Singletone<PlayerData>.instance.CurrentMotoName = component.name;
+			Singletone<PlayerData>.instance.CurrentMotoName = bike.name;
 		}
 	}
 
 	public void CheckBike(RectTransform current)
 	{
-		BikeUI component = GameObject.Find(current.name).GetComponent<BikeUI>();
-		if (component != null)
+		BikeUI bike = GameObject.Find(current.name).GetComponent<BikeUI>();
+		if (bike != null)
 		{
-			component.UpdateState();
-			if (component.IsLocked || component.isDisabled)
+			bike.UpdateState();
+			if (bike.IsLocked || bike.isDisabled)
 			{
 				Singletone<MainMenuController>.instance.HideTrackButton();
 			}
@@ -90,7 +90,7 @@ public class ScrollViewPartController : MonoBehaviour
 			{
 				Singletone<MainMenuController>.instance.ShowTrackButton();
 			}
-			Singletone<PlayerData>.instance.CurrentMotoName = component.name;
+			Singletone<PlayerData>.instance.CurrentMotoName = bike.name;
 		}
 	}
 
@@ -162,12 +162,12 @@ public class ScrollViewPartController : MonoBehaviour
 		}
 		else
 		{
-			float info = PivotCenterPoint.x - current.position.x;
-			if (Mathf.Abs(info) > 2)
+			float offset = PivotCenterPoint.x - current.position.x;
+			if (Mathf.Abs(offset) > 2)
 			{
 				// At either end, a drag outward snaps back to the same part instead of skipping
 				// past it.
-				if (isFirst(current) && info < 0 || isLast(current) && info > 0)
+				if (isFirst(current) && offset < 0 || isLast(current) && offset > 0)
 				{
 					MoveTo(current);
 					return;
@@ -188,28 +188,28 @@ public class ScrollViewPartController : MonoBehaviour
 	bool isFirst(RectTransform cur)
 	{
 		// Lowest world x is the leftmost part; parts must hold at least one entry.
-		RectTransform info = parts[0];
+		RectTransform first = parts[0];
 		foreach (var part in parts)
 		{
-			if(part.transform.position.x < info.transform.position.x)
+			if(part.transform.position.x < first.transform.position.x)
 			{
-				info = part;
+				first = part;
 			}
 		}
-		if(info == cur) return true;
+		if(first == cur) return true;
 		return false;
 	}
 	bool isLast(RectTransform cur)
 	{
-		RectTransform info = parts[0];
+		RectTransform last = parts[0];
 		foreach (var part in parts)
 		{
-			if (part.transform.position.x > info.transform.position.x)
+			if (part.transform.position.x > last.transform.position.x)
 			{
-				info = part;
+				last = part;
 			}
 		}
-		if (info == cur) return true;
+		if (last == cur) return true;
 		return false;
 	}
 
@@ -219,9 +219,9 @@ public class ScrollViewPartController : MonoBehaviour
 		TrackBlockUI trackBlockUi = newCurrent.gameObject.GetComponent<TrackBlockUI>();
 		// The next block is the next enum value; if none is defined or no part has it, the current
 		// block is kept.
-		int colorTrackId = (int)trackBlockUi.BlockName;
+		int blockId = (int)trackBlockUi.BlockName;
 
-		int nextBlockId = colorTrackId + 1;
+		int nextBlockId = blockId + 1;
 
 
 		if (Enum.IsDefined(typeof(TrackBlocks), (TrackBlocks)nextBlockId))
@@ -246,7 +246,7 @@ public class ScrollViewPartController : MonoBehaviour
 
 	RectTransform GetNearest()
 	{
-		RectTransform info = parts[0];
+		RectTransform nearest = parts[0];
 		// Screen width is the starting bound, so a part farther than that from centre is never
 		// chosen; if none is that near, the first part is kept.
 		float distance = Screen.width;
@@ -256,17 +256,17 @@ public class ScrollViewPartController : MonoBehaviour
 			if (Mathf.Abs(curDistance) < Mathf.Abs(distance))
 			{
 				distance = curDistance;
-				info = part;
+				nearest = part;
 			}
 		}
 		// Picking the nearest part also updates the selected bike and the track button.
-		CheckBike(info);
-		return info;
+		CheckBike(nearest);
+		return nearest;
 	}
 	RectTransform GetNearestExcept(RectTransform ex)
 	{
 		// With no other part near, the excluded part stays chosen.
-		RectTransform info = ex;
+		RectTransform nearest = ex;
 		float distance = Screen.width;
 		foreach (var part in parts)
 		{
@@ -275,12 +275,12 @@ public class ScrollViewPartController : MonoBehaviour
 			if (Mathf.Abs(curDistance) < Mathf.Abs(distance))
 			{
 				distance = curDistance;
-				info = part;
+				nearest = part;
 			}
 		}
 
-		CheckBike(info);
-		return info;
+		CheckBike(nearest);
+		return nearest;
 	}
 
 	public void MoveTo(float shift)

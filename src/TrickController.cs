@@ -137,14 +137,14 @@ public class TrickController : SAC_Singleton<TrickController>
 				// Rotation is summed frame by frame as a signed angle, the sign taken from the
 				// cross product's z, so the direction of the flip is kept.
 				Vector3 forward = Bike.transform.forward;
-				float num = Vector3.Angle(forward, lastFwd);
-				if (num > 0.01f)
+				float angle = Vector3.Angle(forward, lastFwd);
+				if (angle > 0.01f)
 				{
 					if (Vector3.Cross(forward, lastFwd).z < 0f)
 					{
-						num = -num;
+						angle = -angle;
 					}
-					curAngleZ += num;
+					curAngleZ += angle;
 					lastFwd = forward;
 				}
 				// Past a full turn the angle resets and another flip can be counted.
