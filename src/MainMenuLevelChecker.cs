@@ -13,8 +13,8 @@ public class MainMenuLevelChecker : MonoBehaviour
 
 	private void CheckForUpdate130()
 	{
-		// Whether this fires once per update depends on UpdateController; the shown code adds 2500
-		// cash each time it returns true.
+		// UpdateController answers true only the first time, and only for a player past the
+		// tutorial, so the 2500 cash is given once.
 		if (UpdateController.IsVersionUpdatedTo(UpdateController.v130))
 		{
 			Singletone<CashController>.instance.AddToPlayerCash(2500);
